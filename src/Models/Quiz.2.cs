@@ -1,0 +1,5 @@
+using pelteRa.Interfaces;
+
+namespace pelteRa.Models
+{
+}
