@@ -33,7 +33,7 @@ namespace pelteRa
         /// <summary>
         /// Static, so one value is shared by every form in the process.
         /// </summary>
-        public static CompanyStruct currentCompanyDetail;
+        public static ApiModels.Company currentCompanyDetail;
         #endregion Public Fields
 
         #region Public Methods

@@ -10,6 +10,7 @@ namespace pelteRa
     /// Session record for a logged-in user; as a struct it is copied on assignment, though the list
     /// inside is shared between copies.
     /// </summary>
+    [Serializable]
     public struct LoginStruct
     {
         /// <summary>

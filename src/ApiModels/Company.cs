@@ -25,7 +25,7 @@ namespace pelteRa.ApiModels
         public Enums.ClientColorTheme ColorThemes { get; set; }
         public Image companyLogo { get; set; }
         public string contactNumber { get; set; }
-        public Login Login { get; set; }
+        public LoginStruct Login { get; set; }
         public string message { get; set; }
         public string name { get; set; }
         public bool status { get; set; }

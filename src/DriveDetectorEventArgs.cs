@@ -1,0 +1,11 @@
+using System;
+
+namespace pelteRa
+{
+    /// <summary>
+    /// Arguments of DriveDetectorEventHandler.
+    /// </summary>
+    public class DriveDetectorEventArgs : EventArgs
+    {
+    }
+}

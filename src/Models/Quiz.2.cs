@@ -1,5 +1,0 @@
-using pelteRa.Interfaces;
-
-namespace pelteRa.Models
-{
-}
