@@ -1,6 +1,5 @@
 using pelteRa;
 using System;
-using System.IO;
 
 namespace example
 {
