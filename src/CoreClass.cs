@@ -47,11 +47,10 @@ namespace pelteRa
             try
             {
                 byte[] imageBytes = Convert.FromBase64String(base64String);
-                using (var ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
-                {
-                    // Convert byte[] to Image
-                    return Image.FromStream(ms, true);
-                }
+                // Left open: a GDI+ Image needs its source stream for as long as the image is used.
+                var ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
+                // Convert byte[] to Image
+                return Image.FromStream(ms, true);
             }
             catch
             {

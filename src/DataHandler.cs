@@ -73,44 +73,47 @@ namespace pelteRa
 
         public static int updateData(string cmdStr)
         {
-            SqlConnection connection = getConnection();
-            SqlCommand command = new SqlCommand(cmdStr, connection);            
-            // getConnection always returns a new, closed connection, so this check always opens
-            // it.
-            if (connection.State != ConnectionState.Open)                
-                connection.Open();
-            // This is the ADO.NET rows-affected count. It is -1 for statements other than INSERT,
-            // UPDATE and DELETE.
-            int rowChanged = command.ExecuteNonQuery();
-            connection.Close();
-            return rowChanged;
+            using (SqlConnection connection = getConnection())
+            {
+                SqlCommand command = new SqlCommand(cmdStr, connection);            
+                // getConnection always returns a new, closed connection, so this check always opens
+                // it.
+                if (connection.State != ConnectionState.Open)                
+                    connection.Open();
+                // This is the ADO.NET rows-affected count. It is -1 for statements other than INSERT,
+                // UPDATE and DELETE.
+                int rowChanged = command.ExecuteNonQuery();
+                return rowChanged;
+            }
         }
 
         public static int updateData(string cmdStr, Hashtable parameters)
         {
-            SqlConnection connection = getConnection();
-            SqlCommand command = new SqlCommand(cmdStr, connection);
-            // Keys must match the placeholder names in cmdStr, as in the getDataSet overload.
-            foreach (object s in parameters.Keys)
-                command.Parameters.AddWithValue(s.ToString(), parameters[s]);
-            if (connection.State != ConnectionState.Open)
-                connection.Open();
-            int rowChanged = command.ExecuteNonQuery();
-            connection.Close();
-            return rowChanged;
+            using (SqlConnection connection = getConnection())
+            {
+                SqlCommand command = new SqlCommand(cmdStr, connection);
+                // Keys must match the placeholder names in cmdStr, as in the getDataSet overload.
+                foreach (object s in parameters.Keys)
+                    command.Parameters.AddWithValue(s.ToString(), parameters[s]);
+                if (connection.State != ConnectionState.Open)
+                    connection.Open();
+                int rowChanged = command.ExecuteNonQuery();
+                return rowChanged;
+            }
         }
 
         public static int updateDataFromMaster(string cmdStr)
         {
             // Targets master instead of the application database, for statements that must run at
             // server level.
-            SqlConnection connection = new System.Data.SqlClient.SqlConnection("server=.\\SQL2008;integrated security=true;database=master");
-            SqlCommand command = new SqlCommand(cmdStr, connection);
-            if (connection.State != ConnectionState.Open)                
-                connection.Open();
-            int rowChanged = command.ExecuteNonQuery();
-            connection.Close();
-            return rowChanged;
+            using (SqlConnection connection = new System.Data.SqlClient.SqlConnection("server=.\\SQL2008;integrated security=true;database=master"))
+            {
+                SqlCommand command = new SqlCommand(cmdStr, connection);
+                if (connection.State != ConnectionState.Open)                
+                    connection.Open();
+                int rowChanged = command.ExecuteNonQuery();
+                return rowChanged;
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using Xunit;
 
 namespace pelteRa.Tests
@@ -18,6 +19,7 @@ namespace pelteRa.Tests
     {
         readonly string dataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         readonly Process server;
+        public static int Port;
 
         public SqlServerStandIn()
         {
@@ -32,8 +34,10 @@ namespace pelteRa.Tests
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            if (server.StandardOutput.ReadLine() == null)
+            string ready = server.StandardOutput.ReadLine();
+            if (ready == null)
                 throw new InvalidOperationException("the SQL2008 stand-in did not start");
+            Port = int.Parse(ready.Substring(ready.LastIndexOf(':') + 1));
         }
 
         public void Dispose()
@@ -72,7 +76,14 @@ namespace pelteRa.Tests
         public void DataHandler_BadSqlThrowsSqlException()
         {
             Assert.Contains("no such table", Assert.Throws<SqlException>(() => dataHandler.getDataSet("SELECT * FROM missing")).Message);
-            Assert.Throws<SqlException>(() => dataHandler.updateData("DELETE FROM", new Hashtable()));
+            // A failed statement still gives its connection back to the pool, which reuses it.
+            for (int i = 0; i < 10; i++)
+            {
+                Assert.Throws<SqlException>(() => dataHandler.updateData("DELETE FROM"));
+                Assert.Throws<SqlException>(() => dataHandler.updateData("DELETE FROM", new Hashtable()));
+            }
+            Assert.InRange(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(c => c.RemoteEndPoint.Port == SqlServerStandIn.Port && c.State == TcpState.Established), 1, 2);
         }
     }
 }
