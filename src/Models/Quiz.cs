@@ -35,20 +35,19 @@ namespace pelteRa.Models
         /// </summary>
         public Session Clone()
         {
-            var source = this;
             return new Session
             {
-                Id = source.Id,
-                AddedOn = source.AddedOn,
-                ContentID = source.ContentID,
-                ContentType = source.ContentType,
-                Description = source.Description,
-                ImageBase64 = source.ImageBase64,
-                Order = source.Order,
-                Title = source.Title,
-                ContentPlayedCount = source.ContentPlayedCount,
-                videoTotalDuration = source.videoTotalDuration,
-                ContentChecksum = source.ContentChecksum
+                Id = this.Id,
+                AddedOn = this.AddedOn,
+                ContentID = this.ContentID,
+                ContentType = this.ContentType,
+                Description = this.Description,
+                ImageBase64 = this.ImageBase64,
+                Order = this.Order,
+                Title = this.Title,
+                ContentPlayedCount = this.ContentPlayedCount,
+                videoTotalDuration = this.videoTotalDuration,
+                ContentChecksum = this.ContentChecksum
             };
         }
 
@@ -103,24 +102,23 @@ namespace pelteRa.Models
         /// </summary>
         public Subject Clone()
         {
-            var source = this;
             // Quizes is not set here because the constructor already gives the clone a new empty
             // list.
             var retValue = new Subject
             {
-                AddedOn = source.AddedOn,
-                Description = source.Description,
-                ImageBase64 = source.ImageBase64,
-                Order = source.Order,
+                AddedOn = this.AddedOn,
+                Description = this.Description,
+                ImageBase64 = this.ImageBase64,
+                Order = this.Order,
                 Topics = new List<Topic>(),
-                Title = source.Title,
+                Title = this.Title,
             };
-            foreach (var topic in source.Topics)
+            foreach (var topic in this.Topics)
             {
                 retValue.Topics.Add(topic.Clone());
             }
             // Quiz entries are ints, so copying each value is enough to make the list independent.
-            foreach (var quiz in source.Quizes)
+            foreach (var quiz in this.Quizes)
             {
                 retValue.Quizes.Add(quiz);
             }
@@ -164,21 +162,20 @@ namespace pelteRa.Models
 
         public Topic Clone()
         {
-            var source = this;
             // Sessions are cloned one by one below. Quizes comes from the constructor's new list.
             var retValue = new Topic
             {
-                AddedOn = source.AddedOn,
-                Description = source.Description,
-                Order = source.Order,
+                AddedOn = this.AddedOn,
+                Description = this.Description,
+                Order = this.Order,
                 Sessions = new List<Session>(),
-                Title = source.Title
+                Title = this.Title
             };
-            foreach (var session in source.Sessions)
+            foreach (var session in this.Sessions)
             {
                 retValue.Sessions.Add(session.Clone());
             }
-            foreach (var quiz in source.Quizes)
+            foreach (var quiz in this.Quizes)
             {
                 retValue.Quizes.Add(quiz);
             }
