@@ -292,11 +292,11 @@ namespace pelteRa
                 number = -number;
             }
 
-            string[] suffix1 = new string[] { "", "One ", "Two ", "Three ", "Four ", "Five ", "Six ", "Seven ", "Eight ", "Nine " };
-            string[] suffix2 = new string[] { "Ten ", "Eleven ", "Twelve ", "Thirteen ", "Fourteen ", "Fifteen ", "Sixteen ", "Seventeen ",
+            string[] unitWords = new string[] { "", "One ", "Two ", "Three ", "Four ", "Five ", "Six ", "Seven ", "Eight ", "Nine " };
+            string[] teenWords = new string[] { "Ten ", "Eleven ", "Twelve ", "Thirteen ", "Fourteen ", "Fifteen ", "Sixteen ", "Seventeen ",
             "Eighteen ", "Nineteen " };
-            string[] suffix3 = new string[] { "Twenty ", "Thirty ", "Forty ", "Fifty ", "Sixty ", "Seventy ", "Eighty ", "Ninety " };
-            string[] suffix4 = new string[] { "Thousand ", "Million ", "Billion " };
+            string[] tenWords = new string[] { "Twenty ", "Thirty ", "Forty ", "Fifty ", "Sixty ", "Seventy ", "Eighty ", "Ninety " };
+            string[] groupWords = new string[] { "Thousand ", "Million ", "Billion " };
 
             // Splits the number into groups of three digits. For example, 1234567 gives parts =
             // {567, 234, 1, 0}.
@@ -320,28 +320,28 @@ namespace pelteRa
             for (int i = first; i >= 0; i--)
             {
                 if (parts[i] == 0) continue;
-                int n1 = parts[i] % 10;
-                int n2 = parts[i] / 10;
-                int n3 = parts[i] / 100;
-                n2 -= 10 * n3;
+                int units = parts[i] % 10;
+                int tens = parts[i] / 10;
+                int hundreds = parts[i] / 100;
+                tens -= 10 * hundreds;
 
-                if (n3 > 0)
-                    builder.Append(suffix1[n3] + "Hundred ");
-                if (n1 > 0 || n2 > 0)
+                if (hundreds > 0)
+                    builder.Append(unitWords[hundreds] + "Hundred ");
+                if (units > 0 || tens > 0)
                 {
                     // Adds "and" after hundreds, or before a group below the highest one. For
                     // example, 2000050 gives "Two Million and Fifty".
-                    if (n3 > 0 || i < first) builder.Append(prefixAnd);
+                    if (hundreds > 0 || i < first) builder.Append(prefixAnd);
 
-                    if (n2 == 0)
-                        builder.Append(suffix1[n1]);
-                    else if (n2 == 1)
-                        builder.Append(suffix2[n1]);
+                    if (tens == 0)
+                        builder.Append(unitWords[units]);
+                    else if (tens == 1)
+                        builder.Append(teenWords[units]);
                     else
-                        builder.Append(suffix3[n2 - 2] + suffix1[n1]);
+                        builder.Append(tenWords[tens - 2] + unitWords[units]);
                 }
                 if (i != 0)
-                    builder.Append(suffix4[i - 1]);
+                    builder.Append(groupWords[i - 1]);
             }
             return builder.ToString().TrimEnd();
 
