@@ -269,8 +269,7 @@ namespace pelteRa
             if (number == 0)
                 return "Zero";
 
-            bool havePrefix = true;
-            string prefixAnd = havePrefix ? "and " : "";
+            string prefixAnd = "and ";
 
             // Special-cased because -Int32.MinValue overflows back to Int32.MinValue.
             if (number == Int32.MinValue)
